@@ -1,0 +1,18 @@
+using UnityEngine;
+/// <summary>
+/// Empty behaviour; attaching it has no effect.
+/// </summary>
+public class AICarWheelRotate : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
