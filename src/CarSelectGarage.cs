@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class CarSelectGarage : MonoBehaviour
 {
     public static CarSelectGarage Instance;
-    public FirstMenuManager menuManager;
+    public MenuManager menuManager;
     public GameObject[] carList;
     public int carNo;
     public Text carName;

@@ -60,6 +60,7 @@ public class MenuManager : MonoBehaviour
     public LoadingBar loading;
     private Color colorAlpha;
     public int quit;
+    public bool GarageOpen;
     private int userCount;
     void Start()
 	{

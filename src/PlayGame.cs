@@ -10,7 +10,7 @@ using Random = UnityEngine.Random;
 public class PlayGame : MonoBehaviour
 {
     public GameObject btnPlay;
-    public FirstMenuManager manager;
+    public MenuManager manager;
     public Text txtPlay;
     public Toggle toggleCop, toggleFree, toggleCheckpoint, toggleTraffic;
     public Image imgBackClose;

@@ -9,7 +9,7 @@ public class Setting : MonoBehaviour {
     public InputField inputName;
     public Dropdown drpLanguage;
     public Button btnYes, btnCancel;
-    public FirstMenuManager menuManager;
+    public MenuManager menuManager;
     private float volMusic, volSound;
     private bool isChanged;
     public GameObject goChangeLang;

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ColorPicker : MonoBehaviour
+{
+    public MeshRenderer car;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EntryPass : MonoBehaviour
+{
+    public GameObject passUIBtn;
+    public int premium;
+}

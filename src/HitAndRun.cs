@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HitAndRun : MonoBehaviour
+{
+    public bool busted;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LoadingBar : MonoBehaviour
+{
+    public int ad;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Translation : MonoBehaviour
+{
+    public string[] translation;
+}

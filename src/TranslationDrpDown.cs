@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TranslationDrpDown : MonoBehaviour
+{
+    public string[] translationEng;
+}

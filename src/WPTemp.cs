@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WPTemp : MonoBehaviour
+{
+    public bool turnLeft, turnRight;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WPTriggerCheck : MonoBehaviour
+{
+    public bool bridgeStart, bridgeStop, bridgeEnd;
+}
