@@ -11,7 +11,7 @@ public abstract class SceneTest
 {
     protected SceneTest()
     {
-        Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "playerprefs-tests.json"));
+        Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "playerprefs-tests-" + Environment.ProcessId + ".json"));
         Debug.quiet = true;
         Host.Reset();
         PlayerPrefs.DeleteAll();
