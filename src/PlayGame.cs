@@ -4,8 +4,8 @@ using UnityEngine.UI;
 using Random = UnityEngine.Random;
 
 /// <summary>
-/// Two-step play button. The first press swaps it to "Drive". The second hides the mode toggles and
-/// shows the loading canvas.
+/// Two-step play button. The first press swaps it to "Drive". The second saves the modes, hides the mode
+/// toggles and shows the loading canvas.
 /// </summary>
 public class PlayGame : MonoBehaviour
 {
@@ -105,6 +105,11 @@ public class PlayGame : MonoBehaviour
             toggleCheckpoint.gameObject.SetActive(false);
             toggleTraffic.gameObject.SetActive(false);
             LoadingCanvas.SetActive(true);
+            // Saved as the city reads them: cop 1 on / 2 off and mod 3 on / 2 off (as
+            // MenuManager.citySelect writes them), checkPoint 1 on / 2 off.
+            PlayerPrefs.SetInt("cop", cop ? 1 : 2);
+            PlayerPrefs.SetInt("mod", traffic ? 3 : 2);
+            PlayerPrefs.SetInt("checkPoint", check ? 1 : 2);
             Debug.Log("Cop: " + cop + " Free: " + free + " Check: " + check + " Traffic: " + traffic);
         }
     }

@@ -37,6 +37,7 @@ namespace UnityEngine
             Application.openedURLs.Clear();
             Debug.errors.Clear();
             AudioListener.volume = 1f;
+            Screen.sleepTimeout = SleepTimeout.SystemSetting;
             RenderSettings.skybox = null;
             Analytics.Analytics.events.Clear();
             Advertisements.Advertisement.available.Clear();
