@@ -53,14 +53,13 @@ public class CarSelectGarage : MonoBehaviour
             PlayerPrefs.SetInt("SelectedCar", 0);
             PlayerPrefs.SetString("SelectedCarName", "Car 1");
         }
-        // carInfo reads the carNo field, not its argument, and carNo is only set a few lines
-        // below, so this first call shows data for whatever carNo holds.
-        carInfo(PlayerPrefs.GetInt("SelectedCar"));
         carList[PlayerPrefs.GetInt("SelectedCar")].SetActive(true);
         carName.text = PlayerPrefs.GetString("SelectedCarName");
         carNo = PlayerPrefs.GetInt("SelectedCar");
+        // carInfo reads the carNo field and carName, so it runs once both hold the saved car.
+        carInfo(PlayerPrefs.GetInt("SelectedCar"));
         TotalKM.text = PlayerPrefs.GetFloat("CarKM").ToString("F2");
-        // Uses CarTotalKmBuy from the carInfo call above, which came from carNo at that time.
+        // Uses CarTotalKmBuy of the saved car, from the carInfo call above.
         check_carUnlock();
     }
     private void Update()

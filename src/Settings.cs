@@ -30,15 +30,14 @@ public class Settings : MonoBehaviour {
                 {
                 }
             }
-            // Only steer, slider and tilt update the icons. Any other string leaves them as they
-            // are in the scene.
-            if(PlayerPrefs.GetString("control")=="steer")
+            // "Controller" as the type buttons save it: 0 steer, 1 slider, 2 tilt.
+            if(PlayerPrefs.GetInt("Controller")==0)
             {
                 typeSteer();
-            }else if (PlayerPrefs.GetString("control") == "slider")
+            }else if (PlayerPrefs.GetInt("Controller") == 1)
             {
                 typeSlider();
-            }else if (PlayerPrefs.GetString("control") == "tilt")
+            }else if (PlayerPrefs.GetInt("Controller") == 2)
             {
                 typeTilt();
             }
