@@ -27,7 +27,7 @@ public class AutoTransDrpDown : MonoBehaviour {
 			for (int i = 0; i <16; i++) 
 			{
 				Debug.Log ("TextValue: "+i+" "+textValue[i]);
-				StartCoroutine (Process("en", textValue[i]));
+				StartCoroutine (Process("en", textValue[i], i));
 				indexTxt++;
 			}
 		}
@@ -37,7 +37,7 @@ public class AutoTransDrpDown : MonoBehaviour {
 	void Update () {
 	}
 
-	public IEnumerator Process(string targetLang, string sourceText)
+	public IEnumerator Process(string targetLang, string sourceText, int slot)
 	{
 		string url = "https://translate.googleapis.com/translate_a/single?client=gtx&sl="
 			+ "en" + "&tl=" + targetLang + "&dt=t&q=" + WWW.EscapeURL(sourceText);
@@ -54,7 +54,7 @@ public class AutoTransDrpDown : MonoBehaviour {
 
 			if (isDebug && index < 16) {
 				if (index == 0) {
-					trans.translationEng[indexTxt] = translatedText;
+					trans.translationEng[slot] = translatedText;
 					print (translatedText);
 				}
 				translate=true;
