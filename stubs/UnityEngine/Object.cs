@@ -74,7 +74,7 @@ namespace UnityEngine
                 copy.transform.localPosition = source.transform.position;
                 copy.transform.localRotation = source.transform.rotation;
                 if (parent != null) copy.transform.SetParent(parent, false);
-                Host.Register(copy);
+                foreach (Object o in map.Values) if (o is GameObject g) Host.Register(g);
                 copy.Activate();
                 return map[original];
             }
@@ -125,10 +125,25 @@ namespace UnityEngine
                     else if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
                     {
                         IList copy = (IList)Activator.CreateInstance(value.GetType());
-                        foreach (object e in list) copy.Add(e is Object eo && map.TryGetValue(eo, out Object m) ? m : e);
+                        foreach (object e in list) copy.Add(Copy(e, map));
                         f.SetValue(c, copy);
                     }
+                    else f.SetValue(c, Copy(value, map));
                 }
+        }
+
+        /// <summary>A value as the copy holds it: an Object of the copy, or a copy of an instance of a
+        /// [Serializable] class of the scripts with its references pointed at the copies, as Unity copies
+        /// those by value.</summary>
+        static object Copy(object e, Dictionary<Object, Object> map)
+        {
+            if (e is Object eo) return map.TryGetValue(eo, out Object m) ? m : e;
+            Type type = e?.GetType();
+            if (type == null || type.IsValueType || type.Assembly == typeof(object).Assembly || (type.Attributes & TypeAttributes.Serializable) == 0) return e;
+            object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(e, null);
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                f.SetValue(copy, Copy(f.GetValue(copy), map));
+            return copy;
         }
     }
 
