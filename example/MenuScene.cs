@@ -50,6 +50,11 @@ public static class MenuScene
         SceneBuilder.Add<PlaymakerHandler>("PlaymakerHandler");
         SceneBuilder.Add<adsshow>("adsshow");
         SceneBuilder.Wake();
+        // The panels and pop-ups the scene file leaves closed.
+        foreach (GameObject p in new[] { menu.Garage, menu.BlockSetting, menu.BlockFree, menu.BlockLA, menu.BlockSimulator, menu.BlockInApp,
+            menu.stuntPark, menu.areYouSure, menu.PopFuelBar, menu.insuffDollar, menu.loadingTxt, menu.popTimeReward,
+            cars.popCongratulation, cars.PopInsufficient, cars.popUnlock, cars.popInsufficent })
+            p.SetActive(false);
         return menu;
     }
 }

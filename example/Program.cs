@@ -20,10 +20,10 @@ public static class Program
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Debug.quiet = true;
         Host.Reset();
-        SceneManager.sceneLoaded += (scene, mode) => { if (scene.name == "Menu" && mode == LoadSceneMode.Single) rebuilt = Build(); };
+        SceneManager.sceneLoaded += (scene, mode) => { if (scene.name == "Menu" && mode == LoadSceneMode.Single) { MenuScene.Build(); rebuilt = true; } };
         Console.WriteLine("PlayerPrefs: " + PlayerPrefs.FilePath);
         foreach (KeyValuePair<string, object> p in PlayerPrefs.All()) Note(null, "pref " + p.Key, "pref " + p.Key + " = " + p.Value, false);
-        Build();
+        MenuScene.Build();
         Host.Run(0.04f);
         Report();
         string line;
@@ -38,17 +38,6 @@ public static class Program
             Report();
         }
         if (Application.quitRequested) Console.WriteLine("quit");
-    }
-
-    /// <summary>The menu scene, its panels and pop-ups closed as the scene file leaves them.</summary>
-    static bool Build()
-    {
-        MenuManager m = MenuScene.Build();
-        CarSelection c = m.carSelection;
-        foreach (GameObject p in new[] { m.Garage, m.BlockSetting, m.BlockFree, m.BlockLA, m.BlockSimulator, m.BlockInApp, m.stuntPark, m.areYouSure,
-            m.PopFuelBar, m.insuffDollar, m.loadingTxt, m.popTimeReward, c.popCongratulation, c.PopInsufficient, c.popUnlock, c.popInsufficent })
-            p.SetActive(false);
-        return true;
     }
 
     static void Do(string[] w)

@@ -7,12 +7,10 @@ using Notes = SA.Common.Pattern.Singleton<AndroidNotificationManager>;
 
 public class MenuPanelTests : SceneTest
 {
-    /// <summary>The menu after its first frame, its panels closed as the scene leaves them.</summary>
+    /// <summary>The menu after its first frame.</summary>
     static MenuManager Menu()
     {
         MenuManager m = MenuScene.Build();
-        foreach (GameObject p in new[] { m.Garage, m.BlockSetting, m.BlockFree, m.BlockLA, m.BlockSimulator, m.BlockInApp, m.stuntPark, m.areYouSure, m.PopFuelBar, m.insuffDollar, m.loadingTxt })
-            p.SetActive(false);
         Frame();
         return m;
     }
