@@ -212,7 +212,6 @@ public class GarageTests : SceneTest
     {
         MenuScene.Build();
         Setting s = Object.FindObjectOfType<Setting>();
-        s.drpLanguage.AddOptions(new System.Collections.Generic.List<string> { "English", "Español", "Français" });
         s.drpLanguage.onValueChanged.AddListener(i => s.changeLang());
         s.goChangeLang.SetActive(false);
         return s;

@@ -169,15 +169,9 @@ public static class LeanTween
         foreach (LTDescr d in tweens) d.cancelled = true;
         tweens.Clear();
     }
-    public static bool isTweening(GameObject go)
-    {
-        foreach (LTDescr d in tweens) if (ReferenceEquals(d.go, go)) return true;
-        return false;
-    }
-
     /// <summary>The eased fraction at t in [0,1]: 0 at the start and 1 at the end, except punch and shake
     /// which swing out and come back to 0.</summary>
-    public static float Ease(LeanTweenType ease, float t)
+    internal static float Ease(LeanTweenType ease, float t)
     {
         const float back = 1.70158f;
         switch (ease)

@@ -44,7 +44,6 @@ namespace UnityEngine
                 if (value) Wake(); else Sleep();
             }
         }
-        public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
 
         internal override void ResetEngineState() { awoken = live = false; }
         internal override void Wake()
@@ -70,7 +69,6 @@ namespace UnityEngine
         internal bool started;
         internal List<Invocation> invokes = new List<Invocation>();
         internal List<Coroutine> coroutines = new List<Coroutine>();
-        public bool useGUILayout = true;
 
         internal override void ResetEngineState()
         {
@@ -114,21 +112,16 @@ namespace UnityEngine
             }
         }
 
-        public void Invoke(string methodName, float time) { invokes.Add(new Invocation { name = methodName, due = Time.time + time, repeat = -1 }); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            invokes.Add(new Invocation { name = methodName, due = Time.time + time, repeat = repeatRate });
-        }
+        public void Invoke(string methodName, float time) { invokes.Add(new Invocation { name = methodName, due = Time.time + time }); }
         public void CancelInvoke() { invokes.Clear(); }
         public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.name == methodName); }
-        public bool IsInvoking(string methodName) { return invokes.Exists(i => i.name == methodName); }
 
         internal void RunInvokes()
         {
             foreach (Invocation i in invokes.ToArray())
             {
                 if (i.due > Time.time || !invokes.Contains(i) || destroyed) continue;
-                if (i.repeat > 0) i.due += i.repeat; else invokes.Remove(i);
+                invokes.Remove(i);
                 Call(i.name, null);
             }
         }
@@ -148,7 +141,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) { coroutines.RemoveAll(c => c.name == methodName); }
         public void StopCoroutine(IEnumerator routine) { coroutines.RemoveAll(c => c.root == routine); }
         public void StopCoroutine(Coroutine routine) { coroutines.Remove(routine); }
-        public void StopAllCoroutines() { coroutines.Clear(); }
 
         internal void RunCoroutines()
         {
@@ -163,7 +155,7 @@ namespace UnityEngine
     internal class Invocation
     {
         public string name;
-        public float due, repeat;
+        public float due;
     }
 
     public class YieldInstruction { }

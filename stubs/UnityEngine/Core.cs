@@ -35,7 +35,6 @@ namespace UnityEngine
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position, deltaPosition;
         public TouchPhase phase;
     }
@@ -48,13 +47,11 @@ namespace UnityEngine
         static readonly HashSet<int> buttons = new HashSet<int>(), buttonsDown = new HashSet<int>();
         public static Vector3 mousePosition;
         public static readonly List<Touch> touchList = new List<Touch>();
-        public static Vector3 acceleration;
 
         public static void Press(KeyCode key) { if (held.Add(key)) down.Add(key); }
         public static void Release(KeyCode key) { held.Remove(key); }
         public static void Tap(KeyCode key) { Press(key); taps.Add(key); }
         public static void Click(int button, Vector3 position) { mousePosition = position; buttons.Add(button); buttonsDown.Add(button); }
-        public static void ReleaseMouse(int button) { buttons.Remove(button); }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
@@ -62,7 +59,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
         public static int touchCount { get { return touchList.Count; } }
         public static Touch GetTouch(int index) { return touchList[index]; }
-        public static float GetAxis(string axis) { return 0; }
 
         internal static void EndFrame()
         {
@@ -92,7 +88,6 @@ namespace UnityEngine
     {
         public static bool quitRequested;
         public static bool isPlaying = true;
-        public static string platform = "Android";
         /// <summary>A browser is another program: the address is printed.</summary>
         public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); openedURLs.Add(url); }
         public static readonly List<string> openedURLs = new List<string>();
@@ -102,14 +97,12 @@ namespace UnityEngine
         [Obsolete] public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
     public static class Debug
     {
         /// <summary>Every error and exception logged since the host's start, for the host to read.</summary>
         public static readonly List<string> errors = new List<string>();
         public static bool quiet;
         public static void Log(object message) { if (!quiet) Console.WriteLine(message); }
-        public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { errors.Add(message + ""); Console.Error.WriteLine(message); }
         public static void LogException(Exception e) { LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
     }

@@ -108,11 +108,11 @@ namespace UnityEngine
             else o.destroyed = true;
         }
 
-        /// <summary>A single scene load: every object not kept on load goes.</summary>
+        /// <summary>A single scene load: every object goes.</summary>
         internal static void ClearScene()
         {
             foreach (GameObject go in objects.ToArray())
-                if (go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
+                if (go.transform.parent == null) DestroyNow(go);
         }
     }
 }

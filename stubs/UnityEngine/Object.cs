@@ -28,12 +28,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Host.Destroy(obj); }
         public static void Destroy(Object obj, float t) { Host.Destroy(obj); }
-        public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
-        public static void DontDestroyOnLoad(Object obj)
-        {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.keepOnLoad = true;
-        }
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (GameObject go in Host.AllObjects())
@@ -146,6 +140,4 @@ namespace UnityEngine
             return copy;
         }
     }
-
-    public enum HideFlags { None = 0 }
 }

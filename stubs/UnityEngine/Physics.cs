@@ -4,14 +4,12 @@
 namespace UnityEngine
 {
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity, angularVelocity, centerOfMass;
         public float mass = 1f, drag, angularDrag = 0.05f;
         public bool isKinematic, useGravity = true;
-        public RigidbodyConstraints constraints;
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
@@ -27,14 +25,12 @@ namespace UnityEngine
                 default: velocity += force; break;
             }
         }
-        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
         public void Sleep() { velocity = angularVelocity = Vector3.zero; }
     }
 
     public class Collider : Component
     {
         bool isEnabled = true;
-        public bool isTrigger;
         public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
         public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
     }
@@ -64,7 +60,6 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject;
-        public Vector3 relativeVelocity;
         public Collision(GameObject other) { gameObject = other; }
         public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
         public Transform transform { get { return gameObject.transform; } }

@@ -9,7 +9,6 @@ namespace UnityEngine
     public class Texture2D : Texture { }
     public class Cubemap : Texture { }
     public class Shader : Object { }
-    public class Font : Object { }
 
     public class Sprite : Object { }
 
@@ -35,7 +34,6 @@ namespace UnityEngine
         public void SetTextureOffset(string property, Vector2 offset) { offsets[property] = offset; }
         public Vector2 GetTextureOffset(string property) { return offsets.TryGetValue(property, out Vector2 v) ? v : Vector2.zero; }
         public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-        public bool HasProperty(string property) { return floats.ContainsKey(property) || colors.ContainsKey(property); }
     }
 
     public class Renderer : Component
@@ -43,7 +41,6 @@ namespace UnityEngine
         Material own;
         public bool enabled = true;
         public Material sharedMaterial;
-        public Material[] sharedMaterials { get { return new[] { sharedMaterial }; } set { sharedMaterial = value.Length > 0 ? value[0] : null; } }
         /// <summary>The renderer's own copy of sharedMaterial, made on first use.</summary>
         public Material material
         {
@@ -62,8 +59,6 @@ namespace UnityEngine
     public class Mesh : Object
     {
         public Vector3[] vertices = new Vector3[0];
-        public int[] triangles = new int[0];
-        public int vertexCount { get { return vertices.Length; } }
         /// <summary>Joins the meshes' vertices, each moved by its matrix.</summary>
         public void CombineMeshes(CombineInstance[] combine)
         {
@@ -73,8 +68,6 @@ namespace UnityEngine
                     foreach (Vector3 v in c.mesh.vertices) all.Add(c.transform.MultiplyPoint3x4(v));
             vertices = all.ToArray();
         }
-        public void RecalculateBounds() { }
-        public void RecalculateNormals() { }
     }
     public struct CombineInstance
     {
@@ -98,24 +91,17 @@ namespace UnityEngine
     public class ReflectionProbe : Behaviour
     {
         public int renders;
-        public Texture customBakedTexture;
         public int RenderProbe() { return ++renders; }
     }
 
     public static class RenderSettings
     {
         public static Material skybox;
-        public static Color ambientLight;
-        public static float ambientIntensity = 1f;
-        public static bool fog;
     }
-
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         /// <summary>The first enabled camera, on an active object, tagged MainCamera.</summary>
         public static Camera main
         {
@@ -164,6 +150,5 @@ namespace UnityEngine
             return position.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
         }
         public static void Label(Rect position, string text) { }
-        public static void Box(Rect position, string text) { }
     }
 }

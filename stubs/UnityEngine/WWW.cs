@@ -4,36 +4,29 @@
 using System;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
-        readonly CancellationTokenSource cancel = new CancellationTokenSource();
         volatile bool done;
         string failure, body;
-        byte[] data;
 
-        public string url { get; private set; }
         public bool isDone { get { return done; } }
         /// <summary>Null when the request succeeded; the network error or the status ("404 Not Found") otherwise.</summary>
         public string error { get { return done ? failure : null; } }
         public string text { get { return done ? body ?? "" : ""; } }
-        public byte[] bytes { get { return done ? data ?? new byte[0] : new byte[0]; } }
-        public float progress { get { return done ? 1f : 0f; } }
         public override bool keepWaiting { get { return !done; } }
 
         public WWW(string url)
         {
-            this.url = url;
             Task.Run(() => Get(url));
         }
 
         /// <summary>The address the request goes to, after UNITY_WWW_HOSTS.</summary>
-        internal static Uri Target(string url)
+        static Uri Target(string url)
         {
             Uri uri = new Uri(url);
             string hosts = Environment.GetEnvironmentVariable("UNITY_WWW_HOSTS");
@@ -54,17 +47,13 @@ namespace UnityEngine
         {
             try
             {
-                using (HttpResponseMessage response = await client.GetAsync(Target(address), cancel.Token))
+                using (HttpResponseMessage response = await client.GetAsync(Target(address)))
                 {
-                    data = await response.Content.ReadAsByteArrayAsync();
-                    string charset = response.Content.Headers.ContentType?.CharSet;
-                    Encoding encoding = Encoding.UTF8;
-                    try { if (!string.IsNullOrEmpty(charset)) encoding = Encoding.GetEncoding(charset.Trim('"')); } catch (ArgumentException) { }
-                    body = encoding.GetString(data);
+                    body = await response.Content.ReadAsStringAsync();
                     if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
             }
-            catch (Exception e) { failure = e is OperationCanceledException && cancel.IsCancellationRequested ? "Aborted" : e.Message; }
+            catch (Exception e) { failure = e.Message; }
             done = true;
         }
 
@@ -73,12 +62,5 @@ namespace UnityEngine
         {
             return s == null ? null : System.Web.HttpUtility.UrlEncode(s, Encoding.UTF8);
         }
-        public static string UnEscapeURL(string s)
-        {
-            return s == null ? null : System.Web.HttpUtility.UrlDecode(s, Encoding.UTF8);
-        }
-
-        /// <summary>Aborts a request still running.</summary>
-        public void Dispose() { if (!done) cancel.Cancel(); }
     }
 }
