@@ -4,17 +4,18 @@ using UnityEngine;
 
 public static class AppLovin
 {
-    public static bool sdkInitialized, interstitialLoaded, rewardedLoaded;
+    public static bool interstitialLoaded, rewardedLoaded;
     public static int interstitialsShown, rewardedShown;
 
     static AppLovin() { Host.OnReset += Reset; }
     static void Reset()
     {
-        sdkInitialized = interstitialLoaded = rewardedLoaded = false;
+        interstitialLoaded = rewardedLoaded = false;
         interstitialsShown = rewardedShown = 0;
     }
 
-    public static void InitializeSdk() { sdkInitialized = true; }
+    /// <summary>No ad network here: nothing to set up.</summary>
+    public static void InitializeSdk() { }
 
     public static void PreloadInterstitial() { interstitialLoaded = true; }
     public static bool HasPreloadedInterstitial() { return interstitialLoaded; }

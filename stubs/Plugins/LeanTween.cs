@@ -33,7 +33,6 @@ public class LTDescr
     public LTDescr setOnComplete(Action onComplete) { this.onComplete = onComplete; return this; }
     /// <summary>Runs to and back the given number of times, for ever when count is -1 (or 0).</summary>
     public LTDescr setLoopPingPong(int count) { loops = count <= 0 ? -1 : count; return this; }
-    public LTDescr setLoopPingPong() { return setLoopPingPong(-1); }
 
     /// <summary>Takes the start value of the driven property, once the delay is over.</summary>
     internal void Begin()

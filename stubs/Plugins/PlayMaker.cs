@@ -10,7 +10,6 @@ namespace HutongGames.PlayMaker
     {
         public string Name;
         public int Value;
-        public FsmInt() { }
         public FsmInt(string name) { Name = name; }
     }
 

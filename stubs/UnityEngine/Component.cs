@@ -168,8 +168,6 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     /// <summary>A running coroutine: a stack of enumerators and what the top one waits for.</summary>
     public sealed class Coroutine : YieldInstruction
@@ -194,7 +192,6 @@ namespace UnityEngine
             {
                 case WaitForSeconds _: return Time.time >= resumeAt;
                 case Coroutine c: return c.done;
-                case AsyncOperation op: return op.isDone;
                 case CustomYieldInstruction y: return !y.keepWaiting;
                 default: return true;
             }

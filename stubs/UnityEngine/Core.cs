@@ -7,21 +7,18 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time, deltaTime, unscaledDeltaTime, unscaledTime, realtimeSinceStartup, timeSinceLevelLoad;
+        public static float time, deltaTime, unscaledDeltaTime;
         public static float timeScale = 1f, fixedDeltaTime = 0.02f;
-        public static int frameCount;
         internal static void Reset()
         {
-            time = deltaTime = unscaledDeltaTime = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = 0;
-            timeScale = 1f; frameCount = 0;
+            time = deltaTime = unscaledDeltaTime = 0;
+            timeScale = 1f;
         }
         internal static void Advance(float seconds)
         {
             unscaledDeltaTime = seconds;
             deltaTime = seconds * timeScale;
-            time += deltaTime; timeSinceLevelLoad += deltaTime;
-            unscaledTime += seconds; realtimeSinceStartup += seconds;
-            frameCount++;
+            time += deltaTime;
         }
     }
 
@@ -35,7 +32,7 @@ namespace UnityEngine
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch
     {
-        public Vector2 position, deltaPosition;
+        public Vector2 position;
         public TouchPhase phase;
     }
 
@@ -87,7 +84,6 @@ namespace UnityEngine
     public static class Application
     {
         public static bool quitRequested;
-        public static bool isPlaying = true;
         /// <summary>A browser is another program: the address is printed.</summary>
         public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); openedURLs.Add(url); }
         public static readonly List<string> openedURLs = new List<string>();

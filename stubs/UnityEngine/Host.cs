@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Object> toDestroy = new List<Object>();
-        internal static string pendingScene;
 
         /// <summary>Runs after OnGUI each frame: the tweens hang here.</summary>
         public static event Action AfterGUI;
@@ -29,7 +28,6 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToArray()) DestroyNow(go);
             objects.Clear();
             toDestroy.Clear();
-            pendingScene = null;
             Time.Reset();
             Input.Reset();
             SceneManagement.SceneManager.Reset(sceneName);

@@ -8,8 +8,8 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity, angularVelocity, centerOfMass;
-        public float mass = 1f, drag, angularDrag = 0.05f;
-        public bool isKinematic, useGravity = true;
+        public float mass = 1f;
+        public bool isKinematic;
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
@@ -25,7 +25,6 @@ namespace UnityEngine
                 default: velocity += force; break;
             }
         }
-        public void Sleep() { velocity = angularVelocity = Vector3.zero; }
     }
 
     public class Collider : Component
@@ -39,12 +38,6 @@ namespace UnityEngine
     {
         public Vector3 center, size = Vector3.one;
     }
-    public class SphereCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f;
-    }
-    public class MeshCollider : Collider { }
 
     public class WheelCollider : Collider
     {

@@ -6,9 +6,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public class Texture : Object { }
-    public class Texture2D : Texture { }
     public class Cubemap : Texture { }
-    public class Shader : Object { }
 
     public class Sprite : Object { }
 
@@ -17,11 +15,10 @@ namespace UnityEngine
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-        public Texture mainTexture;
         public Material() { }
         public Material(Material source)
         {
-            name = source.name; mainTexture = source.mainTexture;
+            name = source.name;
             foreach (var e in source.floats) floats[e.Key] = e.Value;
             foreach (var e in source.colors) colors[e.Key] = e.Value;
             foreach (var e in source.offsets) offsets[e.Key] = e.Value;
@@ -54,7 +51,6 @@ namespace UnityEngine
         public Material[] materials { get { return new[] { material }; } set { material = value.Length > 0 ? value[0] : null; } }
     }
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
 
     public class Mesh : Object
     {
@@ -80,12 +76,10 @@ namespace UnityEngine
         public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh()); } set { sharedMesh = value; } }
     }
 
-    public enum LightType { Spot, Directional, Point }
     public class Light : Behaviour
     {
-        public float intensity = 1f, range = 10f;
+        public float intensity = 1f;
         public Color color = Color.white;
-        public LightType type = LightType.Directional;
     }
 
     public class ReflectionProbe : Behaviour
@@ -125,9 +119,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
     }
 
     public class TextMesh : Component

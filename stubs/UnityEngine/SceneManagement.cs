@@ -6,11 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
-    }
+    public class AsyncOperation : YieldInstruction { }
 }
 
 namespace UnityEngine.SceneManagement
@@ -26,7 +22,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         internal static readonly List<string> loaded = new List<string>();
-        static readonly List<(string name, LoadSceneMode mode, AsyncOperation op)> pending = new List<(string, LoadSceneMode, AsyncOperation)>();
+        static readonly List<(string name, LoadSceneMode mode)> pending = new List<(string, LoadSceneMode)>();
         static string active;
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
@@ -44,14 +40,10 @@ namespace UnityEngine.SceneManagement
         public static Scene GetSceneByName(string name) { return new Scene { name = name }; }
 
         public static void LoadScene(string name) { LoadScene(name, LoadSceneMode.Single); }
-        public static void LoadScene(string name, LoadSceneMode mode) { LoadSceneAsync(name, mode); }
-        public static AsyncOperation LoadSceneAsync(string name) { return LoadSceneAsync(name, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode)
+        public static void LoadScene(string name, LoadSceneMode mode)
         {
-            AsyncOperation op = new AsyncOperation();
-            pending.Add((name, mode, op));
+            pending.Add((name, mode));
             history.Add(name);
-            return op;
         }
         [Obsolete] public static bool UnloadScene(string name) { return loaded.Remove(name); }
 
@@ -65,10 +57,8 @@ namespace UnityEngine.SceneManagement
                     Host.ClearScene();
                     loaded.Clear();
                     active = load.name;
-                    Time.timeSinceLevelLoad = 0;
                 }
                 if (!loaded.Contains(load.name)) loaded.Add(load.name);
-                load.op.isDone = true;
                 Console.WriteLine("Scene loaded: " + load.name);
                 sceneLoaded?.Invoke(new Scene { name = load.name }, load.mode);
             }
