@@ -12,11 +12,11 @@ public class BackButton : MonoBehaviour {
 	void Update () {
 		if (CF2Input.GetKeyDown (KeyCode.Escape))
         {
-			hit = GameObject.Find ("myplayer").GetComponent <HitAndRun>();
 			// From the shop scene, back returns to the scene name saved under LoadedScene.
 			if(Application.loadedLevelName == "Scene6BuyVD"){
 				Application.LoadLevel (PlayerPrefs.GetString("LoadedScene"));
 			}else if (Application.loadedLevelName == "Scene4City" || Application.loadedLevelName == "Scene7City2"){
+				hit = GameObject.Find ("myplayer").GetComponent <HitAndRun>();
 				// Back is ignored while the player is busted.
 				if(!hit.busted)
 				{

@@ -175,6 +175,10 @@ public class CityDrivingTests : SceneTest
         CheckpointTimer timer;
         CheckPoint[] cps = City(out timer);
         Rigidbody car = VehicleCameraController.Instance.target.GetComponent<Rigidbody>();
+        // A checkpoint that is not the active one gets no trigger.
+        cps[1].SendMessage("OnTriggerEnter", Body());
+        Assert.Equal(0, CheckPoint.currentCp);
+        Assert.False(PlayerPrefs.HasKey("CpCount"));
         cps[0].SendMessage("OnTriggerEnter", Body());
         Assert.Equal(80f, timer.targetTime, 2);
         Assert.False(cps[0].gameObject.activeSelf);

@@ -54,7 +54,7 @@ public class CityWorldTests : SceneTest
         return c;
     }
 
-    /// <summary>The back key in a scene of that name, beside the player's car.</summary>
+    /// <summary>The back key in a city, beside the player's car.</summary>
     static BackButton Back(string scene)
     {
         Host.Reset(scene);
@@ -85,8 +85,9 @@ public class CityWorldTests : SceneTest
         Assert.Equal(2, PlayerPrefs.GetInt("BackBtn"));
         Assert.Equal(1f, Time.timeScale);
 
-        // The key looks up myplayer first, in the shop too.
-        Back("Scene6BuyVD");
+        // The shop holds the key alone, with no player's car.
+        Host.Reset("Scene6BuyVD");
+        new GameObject("BackButton").AddComponent<BackButton>();
         PlayerPrefs.SetString("LoadedScene", "Scene7City2");
         Key(KeyCode.Escape);
         Assert.Equal("Scene7City2", SceneManager.GetActiveScene().name);

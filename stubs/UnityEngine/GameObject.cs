@@ -109,11 +109,13 @@ namespace UnityEngine
             foreach (Transform child in transform.children) child.gameObject.Collect(found, includeInactive);
         }
 
-        /// <summary>Calls the named method, private too, on each enabled component of this object.</summary>
+        /// <summary>Calls the named method, private too, on each component of this object; an inactive
+        /// object gets no message.</summary>
         public void SendMessage(string methodName) { SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
+            if (!activeInHierarchy) return;
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb && !c.destroyed)
                     mb.Call(methodName, value);
