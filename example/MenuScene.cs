@@ -43,17 +43,30 @@ public static class MenuScene
         InitialVDollar first = SceneBuilder.Add<InitialVDollar>("InitialVDollar");
         first.menuManager = menu;
         first.carSelection = cars;
-        SceneBuilder.Add<Setting>("Setting").menuManager = menu;
-        SceneBuilder.Add<PlayGame>("PlayGame").manager = menu;
-        SceneBuilder.Add<FBTwitterGP>("FBTwitterGP");
-        SceneBuilder.Add<UnlockAllCar>("UnlockAllCar");
-        SceneBuilder.Add<PlaymakerHandler>("PlaymakerHandler");
+        Setting setting = SceneBuilder.Add<Setting>("Setting");
+        setting.menuManager = menu;
+        PlayGame play = SceneBuilder.Add<PlayGame>("PlayGame");
+        play.manager = menu;
+        play.btnPlay = SceneBuilder.Panel("btnPlay", play.transform);
+        MoveUIAnimation slide = play.btnPlay.AddComponent<MoveUIAnimation>();
+        slide.myRectT = (RectTransform)play.btnPlay.transform;
+        slide.startPost = new Vector2(0, -300);
+        slide.animTime = 0.5f;
+        FBTwitterGP social = SceneBuilder.Add<FBTwitterGP>("FBTwitterGP");
+        UnlockAllCar offer = SceneBuilder.Add<UnlockAllCar>("UnlockAllCar");
+        // The shop's state machine, with the int variable its purchase buttons write.
+        PlaymakerHandler shop = SceneBuilder.Add<PlaymakerHandler>("PlaymakerHandler");
+        shop.shopFsm = SceneBuilder.Add<PlayMakerFSM>("Shop");
+        shop.shopFsm.FsmVariables.GetFsmInt("purchaseChk");
         SceneBuilder.Add<adsshow>("adsshow");
         SceneBuilder.Wake();
+        // The language list's On Value Changed event asks to change the language.
+        setting.drpLanguage.onValueChanged.AddListener(i => setting.changeLang());
         // The panels and pop-ups the scene file leaves closed.
         foreach (GameObject p in new[] { menu.Garage, menu.BlockSetting, menu.BlockFree, menu.BlockLA, menu.BlockSimulator, menu.BlockInApp,
             menu.stuntPark, menu.areYouSure, menu.PopFuelBar, menu.insuffDollar, menu.loadingTxt, menu.popTimeReward,
-            cars.popCongratulation, cars.PopInsufficient, cars.popUnlock, cars.popInsufficent })
+            menu.txtOpenHrReward, menu.loadingMPTxt, cars.popCongratulation, cars.PopInsufficient, cars.popUnlock, cars.popInsufficent,
+            setting.goChangeLang, play.LoadingCanvas, social.dialog.gameObject, offer.WrongIdGO, offer.AllCarUnlock })
             p.SetActive(false);
         return menu;
     }

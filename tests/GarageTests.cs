@@ -207,14 +207,11 @@ public class GarageTests : SceneTest
         NoErrors();
     }
 
-    /// <summary>The menu's Setting, its language list filled as the scene holds it.</summary>
+    /// <summary>The menu's Setting.</summary>
     static Setting MenuSetting()
     {
         MenuScene.Build();
-        Setting s = Object.FindObjectOfType<Setting>();
-        s.drpLanguage.onValueChanged.AddListener(i => s.changeLang());
-        s.goChangeLang.SetActive(false);
-        return s;
+        return Object.FindObjectOfType<Setting>();
     }
 
     [Fact]

@@ -14,21 +14,10 @@ public class MenuExtraTests : SceneTest
         return Object.FindObjectOfType<T>();
     }
 
-    /// <summary>The play button with its slide, as the menu's scene holds it.</summary>
-    static PlayGame Play()
-    {
-        PlayGame play = Menu<PlayGame>();
-        play.btnPlay.SetActive(false);
-        play.btnPlay.AddComponent<MoveUIAnimation>().myRectT = (RectTransform)play.btnPlay.transform;
-        play.btnPlay.SetActive(true);
-        play.LoadingCanvas.SetActive(false);
-        return play;
-    }
-
     [Fact]
     public void M13_PlayTurnsToDriveThenSavesTheModes()
     {
-        PlayGame play = Play();
+        PlayGame play = Menu<PlayGame>();
         play.toggleCop.isOn = false;
         Frame();
         Assert.Equal(Color.yellow, play.toggleCop.GetComponent<Image>().color);
@@ -50,7 +39,7 @@ public class MenuExtraTests : SceneTest
     [Fact]
     public void PlayGame_OffModesSaveTheirOffCodesAndAThirdPressDoesNothing()
     {
-        PlayGame play = Play();
+        PlayGame play = Menu<PlayGame>();
         play.toggleTraffic.isOn = false;
         play.toggleCheckpoint.isOn = false;
         Frame();
@@ -86,7 +75,6 @@ public class MenuExtraTests : SceneTest
     public void M15_UnlockOfferRefusesAWrongIdAndDownloadPays()
     {
         UnlockAllCar offer = Menu<UnlockAllCar>();
-        offer.WrongIdGO.SetActive(false);
         offer.PlayerId.text = "12345";
         offer.UnlockAllNow();
         Assert.True(offer.WrongIdGO.activeSelf);
@@ -104,7 +92,7 @@ public class MenuExtraTests : SceneTest
     public void M16_ShopButtonsSetPurchaseChk()
     {
         PlaymakerHandler shop = Menu<PlaymakerHandler>();
-        FsmInt chk = shop.shopFsm.FsmVariables.GetFsmInt("purchaseChk");
+        FsmInt chk = shop.shopFsm.FsmVariables.FindFsmInt("purchaseChk");
         shop.Purchase1_99();
         Assert.Equal(1, chk.Value);
         shop.Purchase2_99();

@@ -21,6 +21,7 @@ namespace HutongGames.PlayMaker
 
         readonly List<FsmInt> ints = new List<FsmInt>();
 
+        public FsmInt[] IntVariables { get { return ints.ToArray(); } }
         /// <summary>The declared variable of that name, or null.</summary>
         public FsmInt FindFsmInt(string name) { return ints.Find(v => v.Name == name); }
         /// <summary>The variable of that name, declared now when missing.</summary>
