@@ -54,10 +54,10 @@ public class CityWorldTests : SceneTest
         return c;
     }
 
-    /// <summary>The back key in a city, beside the player's car.</summary>
-    static BackButton Back(string scene)
+    /// <summary>The back key in Scene4City, beside the player's car.</summary>
+    static BackButton Back()
     {
-        Host.Reset(scene);
+        Host.Reset("Scene4City");
         BackButton back = Add<BackButton>("BackButton");
         back.hit = Add<HitAndRun>("myplayer");
         back.gatePass = Add<EntryPass>("EntryPass");
@@ -69,7 +69,7 @@ public class CityWorldTests : SceneTest
     [Fact]
     public void C10_BackLeavesTheShopAndInTheCityClosesThePassUnlessBusted()
     {
-        BackButton back = Back("Scene4City");
+        BackButton back = Back();
         HitAndRun hit = back.hit;
         back.gatePass.premium = 1;
         Time.timeScale = 0;
