@@ -60,6 +60,7 @@ public class FBTwitterGP : MonoBehaviour {
         PlayerPrefs.SetInt("EarnedVDollar", presentVDT + 2000);
         currentVDT.text = PlayerPrefs.GetInt("EarnedVDollar").ToString();
          dialog.text ="Congradulations 2000V$ accredited";
+        dialog.gameObject.SetActive(true);
         CancelInvoke("closeText");
         Invoke("closeText", 5f);
     }

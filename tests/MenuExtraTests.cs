@@ -63,6 +63,10 @@ public class MenuExtraTests : SceneTest
         Assert.Equal(5000, PlayerPrefs.GetInt("EarnedVDollar"));
         Run(0.2f);
         Assert.Equal("7000", social.currentVDT.text);
+        Assert.Equal("Congradulations 2000V$ accredited", social.dialog.text);
+        Assert.True(social.dialog.gameObject.activeSelf);
+        Run(5.1f);
+        Assert.False(social.dialog.gameObject.activeSelf);
         social.FBLike();
         Assert.Equal("You Have Already Liked Us", social.dialog.text);
         Assert.True(social.dialog.gameObject.activeSelf);
