@@ -46,11 +46,11 @@ public class AutoTranslation : MonoBehaviour {
 			// Results are stored only in debug mode and only for the first sixteen slots.
 			if (isDebug && index < 16) {
 				trans.translation [index] = translatedText;
-				// Advancing index and then re-running Start chains one request per language, and a
-				// failed request ends the chain.
+				// Advancing index and then re-running Start chains one request per language up to the
+				// last code, and a failed request ends the chain.
 				index++;
 				translate=true;
-                Start();
+                if (index < langCode.Length) Start();
 			} 
 		}
 	}

@@ -59,7 +59,7 @@ public class CarSelectGarage : MonoBehaviour
         // carInfo reads the carNo field and carName, so it runs once both hold the saved car.
         carInfo(PlayerPrefs.GetInt("SelectedCar"));
         TotalKM.text = PlayerPrefs.GetFloat("CarKM").ToString("F2");
-        // Uses CarTotalKmBuy of the saved car, from the carInfo call above.
+        // Uses the distance target of the saved car.
         check_carUnlock();
     }
     private void Update()
@@ -172,13 +172,14 @@ public class CarSelectGarage : MonoBehaviour
 
     }
     /// <summary>
-    /// Uses carPriceRemaining from the last carInfo, not a fresh read of the balance.
+    /// Works out carPriceRemaining afresh for the car shown, from the balance now.
     /// </summary>
     public void carUnlock()
     {
+        carPriceRemaining = carPrice[carNo] - PlayerPrefs.GetInt("EarnedVDollar");
         if (carPriceRemaining < 1)
         {
-            // Takes off the full price, not the remainder; after the carInfo check the balance
+            // Takes off the full price, not the remainder; after the check above the balance
             // can't go below zero.
             PlayerPrefs.SetInt("EarnedVDollar", PlayerPrefs.GetInt("EarnedVDollar") - carPrice[carNo]);
             // Unlock key comes from the displayed name, so carName must match carNo.
@@ -202,8 +203,8 @@ public class CarSelectGarage : MonoBehaviour
     /// </summary>
     public void check_carUnlock()
     {
-        // Target comes from the last carInfo call, which may belong to another car.
-        if(CarTotalKmBuy< PlayerPrefs.GetFloat("CarKM"))
+        // Target of the car shown, whose name is the unlock key.
+        if(BuyCarKm[carNo]< PlayerPrefs.GetFloat("CarKM"))
         {
             PlayerPrefs.SetInt(carName.text.Replace(" ", string.Empty), 1);
             carUnlockBar.SetActive(false);
@@ -231,10 +232,11 @@ public class CarSelectGarage : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(carName.text.Replace(" ", string.Empty)) != 1)
         {
-            // Only the locked car is hidden here; the saved car's object isn't re-enabled.
+            // The locked car is hidden and the saved car shown again.
             carList[carNo].SetActive(false);
             carName.text = PlayerPrefs.GetString("SelectedCarName");
             carNo = PlayerPrefs.GetInt("SelectedCar");
+            carList[carNo].SetActive(true);
             menuManager.garageCloseBool(true);
         }
         else

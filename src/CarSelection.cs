@@ -57,14 +57,13 @@ public class CarSelection : MonoBehaviour
             PlayerPrefs.SetInt("SelectedCar", 0);
             PlayerPrefs.SetString("SelectedCarName", "Car 1");
         }
-        // carInfo reads the carNo field, which is only set below, so it runs with the field's
-        // value at that time.
+        carNo = PlayerPrefs.GetInt("SelectedCar");
+        // carInfo reads the carNo field, so it runs once carNo holds the saved car.
         carInfo(PlayerPrefs.GetInt("SelectedCar"));
         // XP is cached once here; Update's XP checks don't see later gains.
         xP = PlayerPrefs.GetInt("xP");
         carList[PlayerPrefs.GetInt("SelectedCar")].SetActive(true);
         carName.text = PlayerPrefs.GetString("SelectedCarName");
-        carNo = PlayerPrefs.GetInt("SelectedCar");
     }
     /// <summary>
     /// Runs every frame: reads "carSelect" and, if the unlock rule holds, writes "carpp" and calls
@@ -281,10 +280,11 @@ public class CarSelection : MonoBehaviour
     }
     public void carUnlock()
     {
-        // Uses the remainder from the last carInfo, not a fresh balance.
+        // The remainder of the car shown, from the balance now.
+        carPriceRemaining = carPrice[carNo] - PlayerPrefs.GetInt("EarnedVDollar");
         if (carPriceRemaining < 1)
         {
-            // Takes off the full price; the carInfo check keeps the balance from going below zero.
+            // Takes off the full price; the check above keeps the balance from going below zero.
             PlayerPrefs.SetInt("EarnedVDollar", PlayerPrefs.GetInt("EarnedVDollar") - carPrice[carNo]);
             popUnlock.SetActive(true);
             LeanTween.scale(popUnlock, new Vector3(1f, 1f, 1f), 0.4f).setOnComplete(SetAlphaPopUnlock).setEase(LeanTweenType.easeSpring);
@@ -321,6 +321,7 @@ public class CarSelection : MonoBehaviour
             txtCarSpeed.text = carSpeed[carNo].ToString();
             Debug.Log("Speed: " + carSpeed[carNo].ToString());
             imgBarSpeed.fillAmount = barSpeedVal[carNo];
+            carPriceInfo.SetActive(true);
             CarBuyBtn.SetActive(true);
         }
         else
@@ -336,7 +337,7 @@ public class CarSelection : MonoBehaviour
     }
     public void carBuy()
     {
-        // Reads the live balance, unlike carUnlock, which uses the cached remainder.
+        // Reads the live balance, as carUnlock does.
         if (PlayerPrefs.GetInt("EarnedVDollar") >= carPrice[carNo])
         {
             PlayerPrefs.SetInt("EarnedVDollar", PlayerPrefs.GetInt("EarnedVDollar") - carPrice[carNo]);

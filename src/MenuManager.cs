@@ -81,13 +81,13 @@ public class MenuManager : MonoBehaviour
 			// "Hr" is the unlock time in minutes of the day, two hours ahead. At 14:30 it stores
 			// 16*60+30 = 990. After 22:00 it exceeds 1440.
 			PlayerPrefs.SetInt("Hr", (System.DateTime.Now.Hour+2) * 60 + System.DateTime.Now.Minute);
-			PlayerPrefs.SetInt("Date", System.DateTime.Now.Day);
+			PlayerPrefs.SetInt("Date", (System.DateTime.Today - System.DateTime.MinValue).Days);
 				AndroidNotificationBuilder builder = new AndroidNotificationBuilder  (SA.Common.Util.IdFactory.NextId, "Car Simulator", "Your Hourly Reward is Ready.", 7200);
             SA.Common.Pattern.Singleton<AndroidNotificationManager>.Instance.ScheduleLocalNotification(builder);
             }
         // On the same day, the minutes still remaining become the countdown in seconds. With Hr
         // 990 at 15:00, 90 minutes remain and timeLeft is 5400.
-        if (PlayerPrefs.GetInt("TimeRewardStart") == 2 && PlayerPrefs.GetInt("Date") == System.DateTime.Now.Day)
+        if (PlayerPrefs.GetInt("TimeRewardStart") == 2 && PlayerPrefs.GetInt("Date") == (System.DateTime.Today - System.DateTime.MinValue).Days)
         {
                 int time1 = System.DateTime.Now.Hour * 60 + System.DateTime.Now.Minute;
                 int time2 = PlayerPrefs.GetInt("Hr") - time1;
@@ -106,10 +106,9 @@ public class MenuManager : MonoBehaviour
                     LeanTween.cancel(timerObject);
                 }
         }
-        else if (PlayerPrefs.GetInt("Date") != System.DateTime.Now.Day)
+        else if (PlayerPrefs.GetInt("Date") != (System.DateTime.Today - System.DateTime.MinValue).Days)
         {
-                // On any other day of the month the reward is available at once, whatever "Hr"
-                // holds.
+                // On any other day the reward is available at once, whatever "Hr" holds.
                 btnTimeReward.interactable = true;
                 txtOpenHrReward.SetActive(true);
                 txtTime.gameObject.SetActive(false);
@@ -181,7 +180,7 @@ public class MenuManager : MonoBehaviour
         timeLeft = 7200;
 		timerClock ();
 		PlayerPrefs.SetInt("Hr", (System.DateTime.Now.Hour+2) * 60 + System.DateTime.Now.Minute);
-		PlayerPrefs.SetInt("Date", System.DateTime.Now.Day);
+		PlayerPrefs.SetInt("Date", (System.DateTime.Today - System.DateTime.MinValue).Days);
 		// time2 is 120 minutes here, or 119 if the minute rolls over between reads. GotTime then
 		// starts the Update countdown at about 7200 seconds.
 		int time1 = System.DateTime.Now.Hour * 60 + System.DateTime.Now.Minute;

@@ -62,7 +62,7 @@ public class Setting : MonoBehaviour {
     {
         PlayerPrefs.SetFloat("SoundVol", sliderVolumeSound.value);
         sliderVolumeSound.value = PlayerPrefs.GetFloat("SoundVol");
-        AudioListener.volume = PlayerPrefs.GetFloat("SoundVol");
+        AudioListener.volume = PlayerPrefs.GetFloat("MusicVol");
     }
 
     public void typeSteer()

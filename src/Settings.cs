@@ -61,7 +61,7 @@ public class Settings : MonoBehaviour {
     public void musicSave()
     {
         // Reading the stored value back keeps the slider and the pref equal. AudioListener.volume
-        // is global, so whichever slider moved last sets the volume for all audio.
+        // is global and keeps the music volume; the sounds read SoundVol themselves.
         PlayerPrefs.SetFloat("MusicVol", sliderVolumeMusic.value);
         sliderVolumeMusic.value = PlayerPrefs.GetFloat("MusicVol");
         AudioListener.volume = PlayerPrefs.GetFloat("MusicVol");
@@ -70,7 +70,7 @@ public class Settings : MonoBehaviour {
     {
         PlayerPrefs.SetFloat("SoundVol", sliderVolumeSound.value);
         sliderVolumeSound.value = PlayerPrefs.GetFloat("SoundVol");
-        AudioListener.volume = PlayerPrefs.GetFloat("SoundVol");
+        AudioListener.volume = PlayerPrefs.GetFloat("MusicVol");
     }
     /// <summary>
     /// Controller codes are steer 0, slider 1 and tilt 2. The chosen mode's icon gets the bordered

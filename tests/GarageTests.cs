@@ -85,9 +85,12 @@ public class GarageTests : SceneTest
     {
         PlayerPrefs.SetInt("xP", 400);
         PlayerPrefs.SetInt("purchsdNumati", 1);
+        PlayerPrefs.SetInt("SelectedCar", 3);
+        PlayerPrefs.SetString("SelectedCarName", "Car 4");
         MenuManager menu = MenuScene.Build();
         CarSelection cars = menu.carSelection;
         Frame();
+        Assert.Equal("160", cars.txtCarSpeed.text);
         menu.GarageInit();
         Show(cars, 3);
         Assert.False(cars.carUnlockBar.activeSelf);
@@ -112,10 +115,10 @@ public class GarageTests : SceneTest
 
         Show(cars, 5);
         Key(KeyCode.Escape);
-        Assert.Equal(0, Int("SelectedCar"));
-        Assert.Equal("Car 1", cars.carName.text);
+        Assert.Equal(3, Int("SelectedCar"));
+        Assert.Equal("Car 4", cars.carName.text);
         Assert.False(cars.carList[5].activeSelf);
-        Assert.True(cars.carList[0].activeSelf);
+        Assert.True(cars.carList[3].activeSelf);
         NoErrors();
     }
 
@@ -191,7 +194,11 @@ public class GarageTests : SceneTest
         PlayerPrefs.SetInt("EarnedVDollar", 999);
         PlayerPrefs.SetFloat("CarKM", 10f);
         CarSelectGarage g = Garage15();
+        g.menuManager.carSelection.carList = System.Array.ConvertAll(g.carList, c => new GameObject());
+        g.nextCar();
+        g.nextCar();
         g.carSelectionBtn(1);
+        g.carUnlock();
         Run(0.6f);
         g.check_carUnlock();
         Assert.Equal(0, Int("Car2"));
@@ -226,7 +233,7 @@ public class GarageTests : SceneTest
         s.sliderVolumeSound.value = 0.7f;
         s.soundSave();
         Assert.Equal(0.7f, PlayerPrefs.GetFloat("SoundVol"));
-        Assert.Equal(0.7f, AudioListener.volume);
+        Assert.Equal(0.3f, AudioListener.volume);
         s.typeTilt();
         Assert.Equal(2, Int("Controller"));
         Assert.Same(s.sprTiltBorder, s.imgTilt.sprite);
@@ -293,7 +300,7 @@ public class GarageTests : SceneTest
         s.musicSave();
         s.sliderVolumeSound.value = 0.8f;
         s.soundSave();
-        Assert.Equal(0.8f, AudioListener.volume);
+        Assert.Equal(0.2f, AudioListener.volume);
         s.typeTilt();
         Host.Reset();
         s = ShortSettings();

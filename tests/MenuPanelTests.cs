@@ -91,7 +91,7 @@ public class MenuPanelTests : SceneTest
 
         Host.Reset();
         PlayerPrefs.SetInt("EarnedVDollar", 1000);
-        Countdown(2, DateTime.Now.Day);
+        Countdown(2, (DateTime.Today - DateTime.MinValue).Days);
         m = Menu();
         Assert.False(m.btnTimeReward.interactable);
         Run(121);
@@ -112,7 +112,7 @@ public class MenuPanelTests : SceneTest
     [Fact]
     public void HourlyRewardIsDueOnceItsTimeOrDayHasPassed()
     {
-        foreach (int day in new[] { DateTime.Now.Day, 0 })
+        foreach (int day in new[] { (DateTime.Today - DateTime.MinValue).Days, 0 })
         {
             Host.Reset();
             Countdown(day == 0 ? 60 : -1, day);
