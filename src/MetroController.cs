@@ -39,9 +39,9 @@ public class MetroController : MonoBehaviour {
 
 				stationCnt++;
 			}
-			// Waits 15 seconds: the 10 second tween plus a 5 second stop.
-			Invoke ("nextStation", 15f);
 		}
+		// Waits 15 seconds: the 10 second tween plus a 5 second stop.
+		Invoke ("nextStation", 15f);
 	}
 
 	void nextStation(){

@@ -8,7 +8,7 @@ public class MetroRide : MonoBehaviour {
 
 		if (other.gameObject.name == "MainBody") {
 			trainCamera.gameObject.SetActive (true);
-			mainCamera.gameObject.SetActive (true);
+			mainCamera.gameObject.SetActive (false);
 		}
 	}
 }

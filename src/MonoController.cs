@@ -34,8 +34,8 @@ public class MonoController : MonoBehaviour {
 				
 				stationCnt++;
 			}
-			Invoke ("secondStation", 70f);
 		}
+		Invoke ("secondStation", 70f);
 	}
 
 	void secondStation(){

@@ -23,7 +23,7 @@ public class SiteSeenManager : MonoBehaviour
 
     /// <summary>
     /// Entering a metro entry sets one of these and clears the other two, so at most one metro
-    /// station is selected at a time. Metro entries leave the mono flags untouched.
+    /// station is selected at a time. Metro entries clear the mono flags too.
     /// </summary>
     private static bool metroSt1 = false, metroSt2 = false, metroSt3 = false;
 
@@ -106,6 +106,7 @@ public class SiteSeenManager : MonoBehaviour
                     metroSt3 = false;
                     // Cleared so a train that already left one station can be boarded again.
                     metroStarted = false;
+                    monoSt1 = monoSt2 = false;
                     txtWaitForTrain.text = "Just wait a while, metro is coming to your station";
 
                 }
@@ -116,6 +117,7 @@ public class SiteSeenManager : MonoBehaviour
                     metroSt2 = true;
                     metroSt3 = false;
                     metroStarted = false;
+                    monoSt1 = monoSt2 = false;
                     txtWaitForTrain.text = "Just wait a while, metro is coming to your station";
 
                 }
@@ -126,6 +128,7 @@ public class SiteSeenManager : MonoBehaviour
                     metroSt2 = false;
                     metroSt3 = true;
                     metroStarted = false;
+                    monoSt1 = monoSt2 = false;
                     txtWaitForTrain.text = "Just wait a while, metro is coming to your station";
                     
                 }
@@ -136,6 +139,7 @@ public class SiteSeenManager : MonoBehaviour
                     monoSt1 = true;
                     monoSt2 = false;
                     monoStarted = false;
+                    metroSt1 = metroSt2 = metroSt3 = false;
                     txtWaitForTrain.text = "Just wait a while, mono rail is coming to your station";
 
                 }
@@ -146,6 +150,7 @@ public class SiteSeenManager : MonoBehaviour
                     monoSt1 = false;
                     monoSt2 = true;
                     monoStarted = false;
+                    metroSt1 = metroSt2 = metroSt3 = false;
                     txtWaitForTrain.text = "Just wait a while, mono rail is coming to your station";
 
                 }
@@ -153,9 +158,10 @@ public class SiteSeenManager : MonoBehaviour
                 if (this.gameObject.name == "KhalifaEntry")
                 {
 
-                    // These landmark entries set no station flag, so Ride does nothing for them.
+                    // These landmark entries clear the station flags, so Ride does nothing for them.
                     // They only relabel the button to "Buy".
                     khalifa = true;
+                    metroSt1 = metroSt2 = metroSt3 = monoSt1 = monoSt2 = false;
                     txtWaitForTrain.text = "Welome...";
                     txtWaitForTrain.gameObject.SetActive(true);
                     btnGetRide.GetComponentInChildren<Text>().text = "Buy";
@@ -166,6 +172,7 @@ public class SiteSeenManager : MonoBehaviour
                 {
 
                     burjAlArab = true;
+                    metroSt1 = metroSt2 = metroSt3 = monoSt1 = monoSt2 = false;
                     txtWaitForTrain.text = "Welome...";
                     txtWaitForTrain.gameObject.SetActive(true);
                     btnGetRide.GetComponentInChildren<Text>().text = "Buy";
@@ -179,6 +186,8 @@ public class SiteSeenManager : MonoBehaviour
     {
         popMetroRide.GetComponent<MoveUIAnimation>().MoveUIOut();
         popMetroRide.GetComponent<MoveUIAnimation>().enabled = false;
+        txtWaitForTrain.gameObject.SetActive(false);
+        btnGetRide.GetComponentInChildren<Text>().text = "Get Ride";
     }
 
     /// <summary>
@@ -215,6 +224,7 @@ public class SiteSeenManager : MonoBehaviour
             // value.
             if (monoTrain.transform.localPosition.x == 255 && !monoStarted)
             {
+                monoStarted = true;
                 // The bar tops up in 0.5 s, matching the Invoke delay, so it is full when the ride
                 // starts.
                 if (imgTrainLoading.GetComponent<Image>().fillAmount != 1)
@@ -253,6 +263,7 @@ public class SiteSeenManager : MonoBehaviour
         {
             if (monoTrain.transform.localPosition.x == 1532 && !monoStarted)
             {
+                monoStarted = true;
                 if (imgTrainLoading.GetComponent<Image>().fillAmount != 1)
                 {
                     LeanTween.value(imgTrainLoading.gameObject, imgTrainLoading.GetComponent<Image>().fillAmount, 1f, 0.5f).setOnUpdate((float val) =>
@@ -292,6 +303,7 @@ public class SiteSeenManager : MonoBehaviour
             // Metro stations are identified by exact local z: 0, 503 and 870.
             if (metroTrain.transform.localPosition.z == 0 && !metroStarted)
             {
+                metroStarted = true;
                 if (imgTrainLoading.GetComponent<Image>().fillAmount != 1)
                 {
                     LeanTween.value(imgTrainLoading.gameObject, imgTrainLoading.GetComponent<Image>().fillAmount, 1f, 0.5f).setOnUpdate((float val) =>
@@ -353,6 +365,7 @@ public class SiteSeenManager : MonoBehaviour
         {
             if (metroTrain.transform.localPosition.z == 870 && !metroStarted)
             {
+                metroStarted = true;
                 if (imgTrainLoading.GetComponent<Image>().fillAmount != 1)
                 {
                     LeanTween.value(imgTrainLoading.gameObject, imgTrainLoading.GetComponent<Image>().fillAmount, 1f, 0.5f).setOnUpdate((float val) =>
@@ -421,6 +434,7 @@ public class SiteSeenManager : MonoBehaviour
         {
 
             rideBtnCnt = 0;
+            CancelInvoke("startMetro");
             IsmetroStart = false;
             GameHandle.Instance.PlayareaScreenObj.SetActive(true);
             // stationCnt is reset so the ride-end check in Update does not fire later from stale
@@ -489,6 +503,7 @@ public class SiteSeenManager : MonoBehaviour
         {
 
             rideBtnCnt = 0;
+            CancelInvoke("startMono");
             IsmetroStart = false;
             GameHandle.Instance.PlayareaScreenObj.SetActive(true);
             GameHandle.Instance.trainExitImg.SetActive(false);

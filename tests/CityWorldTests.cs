@@ -374,6 +374,12 @@ public class CityWorldTests : SceneTest
         SiteSeenManager s = Station("MetroEntry2");
         Transform metro = s.metroTrain.transform, cam = s.trainCamera.transform;
         cam.gameObject.AddComponent<MetroViewer>();
+        MetroController metro2 = new GameObject("Metro2").AddComponent<MetroController>();
+        MonoController mono2 = new GameObject("Mono2").AddComponent<MonoController>();
+        metro2.firstTrain = mono2.firstTrain = true;
+        metro2.siteSeenMan = mono2.siteSeenMan = s;
+        metro2.transform.localPosition = new Vector3(0, 0, 503);
+        mono2.transform.localPosition = new Vector3(1532, 0, 0);
         Frame();
         Enter(s, Col("MainBody"));
         Assert.True(s.popMetroRide.GetComponent<MoveUIAnimation>().enabled);
@@ -397,16 +403,18 @@ public class CityWorldTests : SceneTest
 
         Run(50);
         Assert.Equal(0f, metro.localPosition.z);
+        Assert.Equal(0f, metro2.transform.localPosition.z);
         Assert.Equal(1532f, s.monoTrain.transform.localPosition.x);
         Assert.True(SiteSeenManager.IsmetroStart);
         Run(25);
+        Assert.InRange(mono2.transform.localPosition.x, 1200f, 1500f);
         Assert.False(SiteSeenManager.IsmetroStart || cam.gameObject.activeSelf || GameHandle.Instance.trainExitImg.activeSelf);
         Assert.True(s.mainCamera.gameObject.activeSelf && GameHandle.Instance.PlayareaScreenObj.activeSelf);
         MetroRide train = new GameObject("Train").AddComponent<MetroRide>();
         train.mainCamera = s.mainCamera;
         train.trainCamera = s.trainCamera;
         Enter(train, Col("MainBody"));
-        Assert.True(s.mainCamera.gameObject.activeSelf && cam.gameObject.activeSelf);
+        Assert.True(!s.mainCamera.gameObject.activeSelf && cam.gameObject.activeSelf);
         NoErrors();
     }
 
@@ -430,6 +438,23 @@ public class CityWorldTests : SceneTest
         Assert.Equal(870f, s.metroTrain.transform.localPosition.z);
         Assert.Equal(0f, s.imgTrainLoading.fillAmount);
         Assert.False(SiteSeenManager.IsmetroStart || s.trainCamera.gameObject.activeSelf);
+
+        Enter(s, Col("MainBody"));
+        s.gameObject.name = "MonoEntry1";
+        Enter(s, Col("MainBody"));
+        s.Ride();
+        Run(1);
+        Assert.True(s.txtWaitForTrain.gameObject.activeSelf && !SiteSeenManager.IsmetroStart);
+        s.Ride();
+        s.gameObject.name = "MetroEntry3";
+        Enter(s, Col("MainBody"));
+        s.closePopUp();
+        s.gameObject.name = "KhalifaEntry";
+        Enter(s, Col("MainBody"));
+        s.Ride();
+        Run(1);
+        Assert.False(SiteSeenManager.IsmetroStart || s.trainCamera.gameObject.activeSelf);
+        Assert.Equal("Buy", s.btnGetRide.GetComponentInChildren<Text>().text);
         NoErrors();
     }
 
