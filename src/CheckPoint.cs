@@ -26,8 +26,9 @@ public class CheckPoint : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Measured every frame so the trigger can base the new time on the last distance.
-        dist = Vector3.Distance(EVP.VehicleCameraController.Instance.target.position,objCP[currentCp].transform.position);
+        // Measured every frame to the checkpoint after the active one, so the trigger can base the new
+        // time on the last distance.
+        dist = Vector3.Distance(EVP.VehicleCameraController.Instance.target.position,objCP[(currentCp + 1) % objCP.Length].transform.position);
     }
     private void OnTriggerEnter(Collider other)
     {
@@ -35,7 +36,7 @@ public class CheckPoint : MonoBehaviour
         {
             // Set to zero and then replaced below, so only the later value counts.
             CheckpointTimer.Instance.targetTime = 0;
-            // New time is twice the distance to the checkpoint; at 40 units, 80 seconds.
+            // New time is twice the distance to the next checkpoint; at 40 units, 80 seconds.
             float z = dist*2;
             objCP[currentCp].SetActive(false);
             Debug.Log("currentCp"+currentCp);

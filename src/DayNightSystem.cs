@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -128,7 +129,7 @@ public class DayNightSystem : MonoBehaviour
 
             // Rounded string checks restrict exposure changes to bands around each tenth, such as
             // 0.495 to 0.505.
-            if ((currentTimeOfDay.ToString("0.00") == "0.50") || (currentTimeOfDay.ToString("0.00") == "0.60") || (currentTimeOfDay.ToString("0.00") == "0.70") || (currentTimeOfDay.ToString("0.00") == "0.80") || (currentTimeOfDay.ToString("0.00") == "0.90") || (currentTimeOfDay.ToString("0.00") == "1"))
+            if ((currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.50") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.60") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.70") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.80") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.90") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "1.00"))
             {
                 if (night)
                 {
@@ -150,8 +151,7 @@ public class DayNightSystem : MonoBehaviour
                 brightnessLOD = true;
                 crightnessLOD = false;
             }
-
-            if (currentTimeOfDay >= 0.4048f && currentTimeOfDay <= 0.4049)
+            else if (currentTimeOfDay >= 0.4048f && currentTimeOfDay <= 0.4049)
             {
                 // Raised only while running back as night, in a window 0.0001 wide.
                 if (night)
@@ -163,7 +163,7 @@ public class DayNightSystem : MonoBehaviour
             else
                 brightnessLOD = false;
 
-            if (currentTimeOfDay < 0.1f || (currentTimeOfDay.ToString("0.00") == "0.10") || (currentTimeOfDay.ToString("0.00") == "0.20") || (currentTimeOfDay.ToString("0.00") == "0.30") || (currentTimeOfDay.ToString("0.00") == "0.40"))
+            if (currentTimeOfDay < 0.1f || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.10") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.20") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.30") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.40"))
             {
                 if (night)
                 {
@@ -187,7 +187,7 @@ public class DayNightSystem : MonoBehaviour
 
         if (night)
         {
-            if (currentTimeOfDay < 0.4f || (currentTimeOfDay.ToString("0.00") == "0.50") || (currentTimeOfDay.ToString("0.00") == "0.60") || (currentTimeOfDay.ToString("0.00") == "0.70") || (currentTimeOfDay.ToString("0.00") == "0.80") || (currentTimeOfDay.ToString("0.00") == "0.90"))
+            if (currentTimeOfDay < 0.4f || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.50") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.60") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.70") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.80") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.90"))
             {
                 // UpdateDayNight runs first and resets timer when it steps, so the fade blocks in
                 // UpdateSun cannot also step that frame.
@@ -243,7 +243,7 @@ public class DayNightSystem : MonoBehaviour
         {
             // The dayNightTimer checks keep fades stepping during the pause at 1, while time no
             // longer moves.
-            if ((currentTimeOfDay.ToString("0.00") == "0.50") || (currentTimeOfDay.ToString("0.00") == "0.60") || (currentTimeOfDay.ToString("0.00") == "0.70") || (currentTimeOfDay.ToString("0.00") == "0.80") || (currentTimeOfDay.ToString("0.00") == "0.90") || (currentTimeOfDay.ToString("0.00") == "1") || dayNightTimer.ToString("0.0") == "1.0" || dayNightTimer.ToString("0.0") == "2.0" || dayNightTimer.ToString("0.0") == "3.0" || dayNightTimer.ToString("0.0") == "4.0" || dayNightTimer.ToString("0.0") == "5.0" || dayNightTimer > 5f)
+            if ((currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.50") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.60") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.70") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.80") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "0.90") || (currentTimeOfDay.ToString("0.00", CultureInfo.InvariantCulture) == "1.00") || dayNightTimer.ToString("0.0", CultureInfo.InvariantCulture) == "1.0" || dayNightTimer.ToString("0.0", CultureInfo.InvariantCulture) == "2.0" || dayNightTimer.ToString("0.0", CultureInfo.InvariantCulture) == "3.0" || dayNightTimer.ToString("0.0", CultureInfo.InvariantCulture) == "4.0" || dayNightTimer.ToString("0.0", CultureInfo.InvariantCulture) == "5.0" || dayNightTimer > 5f)
             {
                 if (timer > 1f)
                 {
@@ -268,7 +268,7 @@ public class DayNightSystem : MonoBehaviour
 
                     if (seaB >= 0.096)
                     {
-                        if (seaR != 0)
+                        if (seaR >= 0.02f)
                             seaR -= 0.02f;
                         if (seaG >= 0.079f)
                             seaG -= 0.02f;
@@ -328,7 +328,8 @@ public class DayNightSystem : MonoBehaviour
                 }
                 else
                 {
-                    exposure -= ((Time.deltaTime / secondsInFullDay) * timeMultiplier) * 2f;
+                    if (exposure >= 0f)
+                        exposure -= ((Time.deltaTime / secondsInFullDay) * timeMultiplier) * 2f;
                 }
             }
             else

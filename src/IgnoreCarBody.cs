@@ -65,7 +65,7 @@ public class IgnoreCarBody : MonoBehaviour {
 
 		// Any non-waypoint collider whose parent has a Rigidbody, other than a front collider or
 		// the player, releases the brake on exit.
-		if (other.tag != "wp" && other.transform.parent.GetComponent<Rigidbody>() != null && other.name!="FrontCollider" && other.transform.parent.name!="myplayer") {
+		if (other.tag != "wp" && other.transform.parent != null && other.transform.parent.GetComponent<Rigidbody>() != null && other.name!="FrontCollider" && other.transform.parent.name!="myplayer") {
 			brakeExitTriggered = true;
 		}
 

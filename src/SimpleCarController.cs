@@ -184,6 +184,7 @@ public class SimpleCarController : MonoBehaviour {
 								axleInfo.leftWheel.brakeTorque = 0f;
 								axleInfo.rightWheel.brakeTorque = 0f;
 								normalSpeed = false;
+								CancelInvoke ("NormalSpeed");
 							}
 						}
 					}
@@ -252,6 +253,7 @@ public class SimpleCarController : MonoBehaviour {
 									brakeExit = false;
 									normalSpeed = false;
 									normalBrkExit = false;
+									CancelInvoke ("NormalSpeed");
 								}
 							}
 						}

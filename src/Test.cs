@@ -14,9 +14,8 @@ public class Test : MonoBehaviour {
 	
 	}
 	void convert(){
-		// Parsing follows the current culture's number format, so the result for "3.25" depends on
-		// the device locale.
-		float _float=float.Parse(teststr);
+		// Parsed with the invariant culture, so "3.25" reads the same whatever the device locale.
+		float _float=float.Parse(teststr, System.Globalization.CultureInfo.InvariantCulture);
 	test=_float;
 	}
 	void OnGUI(){

@@ -139,6 +139,7 @@ else if (Advertisement.IsReady ("rewardedVideo")) {
 
                     FuelScreenOpen.SetActive(false);
                     PlayerPrefs.SetFloat("fuelAmount", 1);
+                    verticle.fillAmount = 1;
 
                     IsstopTimer = false;
                 }

@@ -69,9 +69,13 @@ public class CityDrivingTests : SceneTest
         PlayerPrefs.SetInt("mod", 2);
         PlayerPrefs.SetFloat("CarKM", 3.5f);
         VehicleCameraController cam = Rig();
+        Transform look = new GameObject("LookAt").transform;
+        look.SetParent(cam.AllCar[3].transform, false);
+        cam.AllCar[3].AddComponent<VehicleViewConfig>().lookAtPoint = look;
         SceneBuilder.Wake();
         Frame();
-        Transform car = cam.target, eye = cam.transform;
+        Transform car = cam.target.parent, eye = cam.transform;
+        Assert.Equal("LookAt", cam.target.name);
         Assert.Equal("Car3", car.tag);
         Near(FreeDrive, car.position);
         Assert.False(car.GetComponent<TrafficCarsActive>().enabled);
@@ -179,6 +183,8 @@ public class CityDrivingTests : SceneTest
         cps[1].SendMessage("OnTriggerEnter", Body());
         Assert.Equal(0, CheckPoint.currentCp);
         Assert.False(PlayerPrefs.HasKey("CpCount"));
+        car.position = cps[0].transform.position;
+        Frame();
         cps[0].SendMessage("OnTriggerEnter", Body());
         Assert.Equal(80f, timer.targetTime, 2);
         Assert.False(cps[0].gameObject.activeSelf);

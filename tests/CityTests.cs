@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
@@ -18,6 +19,7 @@ public class CityTests : SceneTest
     [Fact]
     public void C4_FuelDrainsIn180SecondsAndRefillsFor700()
     {
+        Host.Reset("_part2");
         PlayerPrefs.SetInt("EarnedVDollar", 1000);
         VehicleFuelBar fuel = FuelBar();
         Image bar = fuel.GetComponent<Image>();
@@ -37,6 +39,12 @@ public class CityTests : SceneTest
         fuel.Use700VDollar();
         Assert.Equal(0f, bar.fillAmount);
         Assert.Equal(300, PlayerPrefs.GetInt("EarnedVDollar"));
+        // A finished Unity ad refuels in _part2.
+        PlayerPrefs.SetString("store", "Google");
+        Advertisement.available.Add("rewardedVideo");
+        fuel.ViewAd();
+        Frame();
+        Assert.True(PlayerPrefs.GetFloat("fuelAmount") > 0.99f && !fuel.FuelScreenOpen.activeSelf && !fuel.IsstopTimer);
         NoErrors();
     }
 }

@@ -312,37 +312,45 @@ public class CityWorldTests : SceneTest
     [Fact]
     public void C14_DayRunsUpAndBackWithTheSunSkyFadesAndLights()
     {
-        RenderSettings.skybox = new Material();
-        DayNightSystem day = Add<DayNightSystem>("DayNightSystem");
-        day.secondsInFullDay = 10;
-        LightsOn lamp = Add<LightsOn>("Lamp");
-        ChngBuildingMaterial building = Add<ChngBuildingMaterial>("Building");
-        lamp.dayNight = building.dayNight = day;
-        Material blend = building.gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material();
-        SceneBuilder.Wake();
-        foreach (Renderer r in day.GetComponentsInChildren<Renderer>()) r.sharedMaterial = new Material();
-        Frame();
-        Assert.InRange(day.sun.intensity, 0.99f, 1f);
-        Run(6);
-        Assert.InRange(day.currentTimeOfDay, 0.84f, 0.86f);
-        Assert.True(day.lightsOn && lamp.light.activeSelf);
-        Assert.Equal(0f, day.sun.intensity);
-        float exposure = RenderSettings.skybox.GetFloat("_Exposure");
-        Assert.True(exposure < 0.48f);
-        Assert.InRange(day.goBuilding.sharedMaterial.GetFloat("_BlendAlpha"), 0.01f, 1f);
-        Assert.InRange(day.palmTree.sharedMaterial.GetColor("_EmisColor").r, 0.3f, 0.99f);
-        Assert.InRange(day.shrub.sharedMaterial.GetFloat("_Brightness"), 0.4f, 0.99f);
-        Assert.InRange(blend.GetFloat("_BlendAlpha"), 0.98f, 1f);
-        Run(3);
-        Assert.InRange(day.currentTimeOfDay, 1f, 1.01f);
-        Run(4.5f);
-        Assert.InRange(day.currentTimeOfDay, 0.65f, 0.75f);
-        Assert.False(day.lightsOn || lamp.light.activeSelf);
-        Assert.True(RenderSettings.skybox.GetFloat("_Exposure") > exposure);
-        Run(10);
-        Assert.InRange(day.currentTimeOfDay, 0.25f, 0.35f);
-        Assert.InRange(day.sun.intensity, 0.9f, 1f);
-        NoErrors();
+        // Time bands must hold on a comma-decimal locale too.
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            RenderSettings.skybox = new Material();
+            DayNightSystem day = Add<DayNightSystem>("DayNightSystem");
+            day.secondsInFullDay = 10;
+            LightsOn lamp = Add<LightsOn>("Lamp");
+            ChngBuildingMaterial building = Add<ChngBuildingMaterial>("Building");
+            lamp.dayNight = building.dayNight = day;
+            Material blend = building.gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material();
+            SceneBuilder.Wake();
+            foreach (Renderer r in day.GetComponentsInChildren<Renderer>()) r.sharedMaterial = new Material();
+            Frame();
+            Assert.True(day.brightnessLOD);
+            Assert.InRange(day.sun.intensity, 0.99f, 1f);
+            Run(6);
+            Assert.InRange(day.currentTimeOfDay, 0.84f, 0.86f);
+            Assert.True(day.lightsOn && lamp.light.activeSelf);
+            Assert.Equal(0f, day.sun.intensity);
+            float exposure = RenderSettings.skybox.GetFloat("_Exposure");
+            Assert.True(exposure < 0.1f);
+            Assert.InRange(day.goBuilding.sharedMaterial.GetFloat("_BlendAlpha"), 0.15f, 1f);
+            Assert.InRange(day.palmTree.sharedMaterial.GetColor("_EmisColor").r, 0.3f, 0.99f);
+            Assert.InRange(day.shrub.sharedMaterial.GetFloat("_Brightness"), 0.4f, 0.99f);
+            Assert.InRange(blend.GetFloat("_BlendAlpha"), 0.98f, 1f);
+            Run(3);
+            Assert.InRange(day.currentTimeOfDay, 1f, 1.01f);
+            Run(4.5f);
+            Assert.InRange(day.currentTimeOfDay, 0.65f, 0.75f);
+            Assert.False(day.lightsOn || lamp.light.activeSelf);
+            Assert.True(RenderSettings.skybox.GetFloat("_Exposure") > exposure);
+            Run(10);
+            Assert.InRange(day.currentTimeOfDay, 0.25f, 0.35f);
+            Assert.InRange(day.sun.intensity, 0.9f, 1f);
+            NoErrors();
+        }
+        finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
     }
 
     /// <summary>A station entry with the metro and mono trains, the ride pop-up, the two cameras and the

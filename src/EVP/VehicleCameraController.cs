@@ -394,11 +394,12 @@ namespace EVP {
 		}
 
 		/// <summary>
-		/// If the car has a view config with a lookAtPoint, target becomes that point, and the
-		/// rigidbody lookup below is made on it.
+		/// If the car has a view config with a lookAtPoint, target becomes that point, while the
+		/// rigidbody lookup below is still made on the car.
 		/// </summary>
 		void AdquireTarget () {
 
+			Transform vehicle = target;
 			if (target != null) {
 				VehicleViewConfig viewConfig = target.GetComponent<VehicleViewConfig> ();
 				if (viewConfig != null) {
@@ -410,9 +411,9 @@ namespace EVP {
 			}
 
 			if (followCenterOfMass && (target != null)) {
-				// With followCenterOfMass on, the final target must have a Rigidbody, since
-				// centerOfMass is read without a check.
-				m_targetRigidbody = target.GetComponent<Rigidbody> ();
+				// With followCenterOfMass on, the car (not its look-at point) must have a Rigidbody,
+				// since centerOfMass is read without a check.
+				m_targetRigidbody = vehicle.GetComponent<Rigidbody> ();
 				m_localTargetOffset = m_targetRigidbody.centerOfMass;
 			} else {
 				m_targetRigidbody = null;
