@@ -22,7 +22,7 @@ public class AutoTranslation : MonoBehaviour {
 	void Start () 
 	{
 		// Translates textValue into the language at langCode[index].
-		StartCoroutine (Process(((object)langCode[index]).ToString(), textValue));
+		StartCoroutine (Process(langCode[index], textValue));
 	}
 	
 	// Update is called once per frame

@@ -37,10 +37,10 @@ public class CheckPoint : MonoBehaviour
             // Set to zero and then replaced below, so only the later value counts.
             CheckpointTimer.Instance.targetTime = 0;
             // New time is twice the distance to the next checkpoint; at 40 units, 80 seconds.
-            float z = dist*2;
+            float newTime = dist*2;
             objCP[currentCp].SetActive(false);
             Debug.Log("currentCp"+currentCp);
-            CheckpointTimer.Instance.targetTime = z;
+            CheckpointTimer.Instance.targetTime = newTime;
             // After the last checkpoint the chain wraps to index 0 with no punch animation.
             if (currentCp== objCP.Length-1)
             {

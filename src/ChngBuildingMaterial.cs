@@ -32,7 +32,7 @@ public class ChngBuildingMaterial : MonoBehaviour
     {
         // timer grows but isn't read here.
         timer += Time.deltaTime;
-        // Ping-pongs 0→1→0 over 2×duration; with duration 2, time 3 gives 1 and 0.5 gives 0.25.
+        // Ping-pongs 0→1→0 over 2×duration; with duration 2, time 2 gives 1, time 3 gives 0.5 and 0.5 gives 0.25.
         float lerp = Mathf.PingPong(Time.time, duration) / duration;
 
         // sharedMaterial changes the asset used by every renderer that shares it.

@@ -15,8 +15,7 @@ public class Test : MonoBehaviour {
 	}
 	void convert(){
 		// Parsed with the invariant culture, so "3.25" reads the same whatever the device locale.
-		float _float=float.Parse(teststr, System.Globalization.CultureInfo.InvariantCulture);
-	test=_float;
+		test=float.Parse(teststr, System.Globalization.CultureInfo.InvariantCulture);
 	}
 	void OnGUI(){
 		if(GUI.Button(new Rect(10,70,50,30),"Click")){
